@@ -27,10 +27,10 @@ public class DialogGestion : MonoBehaviour {
 			if (this.currentDialog != null) {
 				SpriteRenderer renderer = this.currentDialog.GetComponent<SpriteRenderer>();
 				Color color = renderer.color;
-				// Unity colour alpha runs from 0 to 1, so this test is always true and alpha keeps
-				// rising by 0.01 a frame; a full fade-in takes about 100 frames.
-				if(color.a <= 255) {
-					color.a += 0.01f;
+				// Unity colour alpha runs from 0 to 1: it rises by 0.01 a frame and stops at 1, so a
+				// full fade-in takes about 100 frames.
+				if(color.a < 1) {
+					color.a = Mathf.Min(color.a + 0.01f, 1);
 				}
 				renderer.color = color;
 			}

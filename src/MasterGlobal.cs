@@ -73,8 +73,8 @@ public class MasterGlobal : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Music names change only audioSource. Every call, music or not, restarts audioSource2 with
-	/// whatever clip it holds, and music restarts only when its clip really changed.
+	/// Music names change only audioSource, and music restarts only when its clip really changed.
+	/// Effect names play their clip on audioSource2.
 	/// </summary>
 	public void playSound(string soundName) {
 		switch (soundName) {
@@ -93,18 +93,23 @@ public class MasterGlobal : MonoBehaviour {
 				break;
 			case "jump":
 				this.audioSource2.clip = this.audioSounds[0];
+				this.audioSource2.Play ();
 				break;
 			case "tp":
 				this.audioSource2.clip = this.audioSounds[1];
+				this.audioSource2.Play ();
 				break;
 			case "bikini":
 				this.audioSource2.clip = this.audioSounds[2];
+				this.audioSource2.Play ();
 				break;
 			case "warp":
 				this.audioSource2.clip = this.audioSounds[3];
+				this.audioSource2.Play ();
 				break;
 			case "respawn":
 				this.audioSource2.clip = this.audioSounds[4];
+				this.audioSource2.Play ();
 				break;
 			default:
 				break;
@@ -114,7 +119,6 @@ public class MasterGlobal : MonoBehaviour {
 			this.audioSource.Play ();
 		}
 
-		this.audioSource2.Play ();
 		this.oldClip = this.audioSource.clip;
 	}
 

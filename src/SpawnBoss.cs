@@ -16,10 +16,11 @@ public class SpawnBoss : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// isSpawn is never set, so every call moves the boss and raises progression again.
+	/// The boss spawns once: later calls do nothing.
 	/// </summary>
 	public void spawnBoss() {
 		if(!this.isSpawn){
+			this.isSpawn = true;
 			// The boss is moved to y = -2.2 and keeps its x and z.
 			boss.transform.position = new Vector3(boss.transform.position.x, -2.2f, boss.transform.position.z);
 			MasterGlobal master = (MasterGlobal)GetComponent("MasterGlobal");
