@@ -142,11 +142,11 @@ public static class Scene {
 			break;
 		case "enter":
 		case "exit":
-			Touch(words, words[0] == "enter" ? "OnTriggerEnter2D" : "OnTriggerExit2D", o2 => o2.collider2D);
+			Touch(words, words[0] == "enter" ? "OnTriggerEnter2D" : "OnTriggerExit2D", other => other.collider2D);
 			break;
 		case "hit":
 		case "part":
-			Touch(words, words[0] == "hit" ? "OnCollisionEnter2D" : "OnCollisionExit2D", o2 => new Collision2D(o2));
+			Touch(words, words[0] == "hit" ? "OnCollisionEnter2D" : "OnCollisionExit2D", other => new Collision2D(other));
 			break;
 		case "show":
 			Show(words[1]);
@@ -214,7 +214,7 @@ public static class Scene {
 		if (value is UnityEngine.Object) {
 			return (UnityEngine.Object)value == null ? "" : ((UnityEngine.Object)value).name;
 		}
-		if (value is IEnumerable) {
+		if (value is IEnumerable && !(value is string)) {
 			return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Text)) + "]";
 		}
 		return Convert.ToString(value, CultureInfo.InvariantCulture);
