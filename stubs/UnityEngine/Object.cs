@@ -128,7 +128,6 @@ namespace UnityEngine {
 
 		public override string name {
 			get { return this.gameObject.name; }
-			set { this.gameObject.name = value; }
 		}
 
 		public Transform transform {
@@ -186,7 +185,6 @@ namespace UnityEngine {
 		/// </summary>
 		public Vector3 localPosition {
 			get { return this.position; }
-			set { this.position = value; }
 		}
 	}
 }
