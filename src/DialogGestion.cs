@@ -57,8 +57,8 @@ public class DialogGestion : MonoBehaviour {
 
 	/// <summary>
 	/// Despite the name, any number from 1 to 7 is accepted, red and bikini dialogs included.
-	/// Switching to a different dialog hides the old one at once; asking for the same one does
-	/// nothing.
+	/// Switching to a different dialog hides the old one at once, and the new one fades in even
+	/// when a fade-out was asked for; asking for the same one does nothing.
 	/// </summary>
 	public void setDialogGreen(int number) {
 		if (this.currentDialog != null) {
@@ -69,10 +69,12 @@ public class DialogGestion : MonoBehaviour {
 				color.a = 0;
 				renderer.color = color;
 				this.currentDialog = newDialog;
+				this.isDelete = false;
 			}
 		} else {
 			GameObject dialog = getDialog(number);
 			this.currentDialog = dialog;
+			this.isDelete = false;
 		}
 
 	}

@@ -33,6 +33,8 @@ public class GreenPlayer : Player {
 		}
 		
 		base.Update ();
+		// The animator's teleport flag, set on a teleport frame, is cleared on the next one.
+		this._anim.SetBool("tp", this._animTPStart);
 
 		if (Input.GetButtonDown ("Fire1")) {
 			if(this._canMove) {

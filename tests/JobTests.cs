@@ -84,8 +84,9 @@ public class JobTests {
 		Assert.Equal(1f, Alpha("dialogGreen1"));
 		Play("enter RedPlayer TriggerText1", "frames 67");
 		Assert.True(Alpha("dialogGreen1") <= 0);
-		// Dropped once faded out: at progression 3 the next dialog fades in; asking for it again does nothing.
-		Play("enter RedPlayer Warp", "frames 60", "enter RedPlayer TriggerText1", "frames 10", "enter RedPlayer TriggerText1", "frames 10");
+		// Dropped once faded out, and a fade-out asked for with no dialog is not kept: at progression 3
+		// the next dialog fades in; asking for it again does nothing.
+		Play("frames 1", "enter RedPlayer TriggerText1", "enter RedPlayer Warp", "frames 60", "enter RedPlayer TriggerText1", "frames 10", "enter RedPlayer TriggerText1", "frames 10");
 		Assert.Equal(0.2f, Alpha("dialogRed1"), 3);
 		Play("hit RedPlayer Boss", "frames 1");
 		Assert.Equal(0f, Alpha("dialogRed1"));
@@ -139,6 +140,7 @@ public class JobTests {
 		Assert.Equal(new[] { "play TP" }, Plays(printed));
 		Assert.Contains("tp=True", printed);
 		Assert.Equal("(2.00, 0.05, 0.00)", At("GreenPlayer"));
+		Assert.Contains("tp=False", Play("frames 1", "show GreenPlayer"));
 		Play("axis HorizontalPlayer1 -1", "frames 1", "button Fire1", "frames 1");
 		Assert.Equal("(4.00, 0.05, 0.00)", At("GreenPlayer"));
 	}
@@ -207,8 +209,9 @@ public class JobTests {
 	public void TimedDoorFreesGreen() {
 		Assert.Contains("startCredit=False", Play("enter GreenPlayer DoorTrigger", "show credit"));
 		Assert.Contains("startCredit=True", Play("enter RedPlayer DoorTrigger", "show credit"));
-		// A second touch stops the count.
-		Assert.Contains("startCredit=False", Play("frames 100", "enter RedPlayer DoorTrigger", "frames 1801", "show credit"));
+		// A second touch stops the count, and its dialog shows even during another dialog's fade-out.
+		Play("enter RedPlayer TriggerText1", "frames 100", "enter RedPlayer TriggerText1", "frames 10");
+		Assert.Contains("startCredit=False", Play("enter RedPlayer DoorTrigger", "frames 1801", "show credit"));
 		Assert.Equal("(0.00, -26.00, 0.00)", At("credit"));
 		Assert.Equal(1f, Alpha("dialogGreen2"));
 		Assert.False(Green().getCanMove());
