@@ -18,7 +18,7 @@ public class GreenPlayer : Player {
 		this.redObject = GameObject.Find ("RedPlayer");
 		this.redPlayer = (RedPlayer)this.redObject.GetComponent ("RedPlayer");
 
-		this._facinRight = false;
+		this._facingRight = false;
 		this._animTPEnd = false;
 		this._animTPStart = false;
 	}

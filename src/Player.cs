@@ -6,7 +6,7 @@ public class Player : MonoBehaviour {
 	protected float _moveY;
 	protected float _prevMove;
 	protected Rigidbody2D _rigidBody;
-	protected bool _facinRight;
+	protected bool _facingRight;
 	protected bool _onTheGround;
 	protected bool _onTheOtherPlayer;
 	protected Animator _anim;
@@ -21,7 +21,7 @@ public class Player : MonoBehaviour {
 
 	// Use this for initialization
 	protected void Start () {
-		this._facinRight = true;
+		this._facingRight = true;
 		this._onTheGround = false;
 		this._onTheOtherPlayer = false;
 		this._rigidBody = this.rigidbody2D;
@@ -37,13 +37,13 @@ public class Player : MonoBehaviour {
 
 		this._anim.SetFloat ("move", Mathf.Abs (this._moveX));
 
-		if (this._moveX < 0 && this._facinRight) {
-			this._facinRight = false;
+		if (this._moveX < 0 && this._facingRight) {
+			this._facingRight = false;
 			// These quaternions are not normalised; Unity treats (0,180,0,0) as a 180° turn about
 			// Y, which mirrors the sprite.
 			transform.rotation = new Quaternion(0, 180, 0, 0);
-		} else if (this._moveX > 0 && !this._facinRight) {
-			this._facinRight = true;
+		} else if (this._moveX > 0 && !this._facingRight) {
+			this._facingRight = true;
 			transform.rotation = new Quaternion(0, 0, 0, 0);
 		}
 
@@ -191,8 +191,8 @@ public class Player : MonoBehaviour {
 
 	public bool isFacingRight
 	{
-		get { return this._facinRight; }
-		set { _facinRight = value; }
+		get { return this._facingRight; }
+		set { _facingRight = value; }
 	}
 
 	public bool isOnTheGround
