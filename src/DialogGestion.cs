@@ -56,11 +56,11 @@ public class DialogGestion : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Despite the name, any number from 1 to 7 is accepted, red and bikini dialogs included.
+	/// Any number from 1 to 7 is accepted, green, red and bikini dialogs alike.
 	/// Switching to a different dialog hides the old one at once, and the new one fades in even
 	/// when a fade-out was asked for; asking for the same one does nothing.
 	/// </summary>
-	public void setDialogGreen(int number) {
+	public void setDialog(int number) {
 		if (this.currentDialog != null) {
 			GameObject newDialog = getDialog(number);
 			if(newDialog.name != this.currentDialog.name) {

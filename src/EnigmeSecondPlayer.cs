@@ -30,7 +30,7 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 			script2.setTimerDown(true);
 			this.anim.SetBool("startCredit", false);
 			DialogGestion dialog = (DialogGestion)this.GetComponent("DialogGestion");
-			dialog.setDialogGreen(3);
+			dialog.setDialog(3);
 		}
 
 		if (this.timerOn) {
@@ -49,7 +49,7 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 				this.anim.SetBool("startCredit", false);
 				this.credit.transform.position = new Vector3(this.credit.transform.position.x, -26, this.credit.transform.position.z);
 				DialogGestion dialog = (DialogGestion)this.GetComponent("DialogGestion");
-				dialog.setDialogGreen(2);
+				dialog.setDialog(2);
 				this.nbSeconds = 30 * 60;
 			}
 		} else {

@@ -115,7 +115,7 @@ public class TriggerCamera : MonoBehaviour {
 			int progression = masterGlobal.getProgression();
 			if(progression == 1) {
 				DialogGestion dialog = (DialogGestion)Master.GetComponent("DialogGestion");
-				dialog.setDialogGreen(1);
+				dialog.setDialog(1);
 				masterGlobal.increaseProgression();
 			}
 			if(progression == 2) {
@@ -124,7 +124,7 @@ public class TriggerCamera : MonoBehaviour {
 			} 
 			if(progression == 3) {
 				DialogGestion dialog = (DialogGestion)Master.GetComponent("DialogGestion");
-				dialog.setDialogGreen(4);
+				dialog.setDialog(4);
 			}
 		}
 
@@ -137,7 +137,7 @@ public class TriggerCamera : MonoBehaviour {
 				this.isBikiniUnlocked = true;
 				GameObject bikini = GameObject.Find("bikini");
 				Destroy(bikini);
-				((DialogGestion)Master.GetComponent("DialogGestion")).setDialogGreen(7);
+				((DialogGestion)Master.GetComponent("DialogGestion")).setDialog(7);
 
 				((MasterGlobal)GameObject.Find("Master").GetComponent("MasterGlobal")).playSound("bikini");
 			}
@@ -173,11 +173,11 @@ public class TriggerCamera : MonoBehaviour {
 			// Progression 3 gives the first boss dialog. Progression 5, reached after the bikini,
 			// starts the 300-frame final timer.
 			if(progression == 3) {
-				((DialogGestion)Master.GetComponent("DialogGestion")).setDialogGreen(5);
+				((DialogGestion)Master.GetComponent("DialogGestion")).setDialog(5);
 				masterGlobal.increaseProgression();
 			}
 			if(progression == 5) {
-				((DialogGestion)Master.GetComponent("DialogGestion")).setDialogGreen(6);
+				((DialogGestion)Master.GetComponent("DialogGestion")).setDialog(6);
 				Animator anim = GameObject.Find("Boss").GetComponentInChildren<Animator>();
 				anim.SetBool("isBikini", true);
 				this.timer = 5 * 60;
