@@ -72,8 +72,7 @@ public class DialogGestion : MonoBehaviour {
 				this.isDelete = false;
 			}
 		} else {
-			GameObject dialog = getDialog(number);
-			this.currentDialog = dialog;
+			this.currentDialog = getDialog(number);
 			this.isDelete = false;
 		}
 

@@ -26,8 +26,8 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 		// shown. isUnlock makes this happen only once.
 		if (this.nbSeconds <= 0 && !this.isUnlock) {
 			this.isUnlock = true;
-			CheckPlayer script2 = ((CheckPlayer)this.checkPlayer.GetComponent("CheckPlayer"));
-			script2.setTimerDown(true);
+			CheckPlayer checker = (CheckPlayer)this.checkPlayer.GetComponent("CheckPlayer");
+			checker.setTimerDown(true);
 			this.anim.SetBool("startCredit", false);
 			DialogGestion dialog = (DialogGestion)this.GetComponent("DialogGestion");
 			dialog.setDialog(3);

@@ -7,9 +7,9 @@ public static class Util  {
 	/// </summary>
 	public static GameObject GetNearestTaggedObject(string tag, Transform posPlayer) {
 		float distance = Mathf.Infinity;
-		GameObject[] closes = GameObject.FindGameObjectsWithTag(tag);
+		GameObject[] taggedObjects = GameObject.FindGameObjectsWithTag(tag);
 		GameObject closest = null;
-		foreach (GameObject go in closes) {
+		foreach (GameObject go in taggedObjects) {
 			Transform t = go.transform;
 			float curDistance = (t.position - posPlayer.position).sqrMagnitude;
 			if (curDistance < distance) {
