@@ -7,12 +7,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of the game, played through the start's own scene and command reading.
+/// What the game does, played through the start's own scene and command reading.
 /// </summary>
-public class JobTests {
+public class GameTests {
 	private readonly StringWriter output = new StringWriter();
 
-	public JobTests() {
+	public GameTests() {
 		Console.SetOut(this.output);
 		Scene.Build();
 	}
