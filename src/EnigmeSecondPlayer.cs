@@ -3,10 +3,9 @@ using UnityEngine;
 public class EnigmeSecondPlayer : MonoBehaviour {
 	private bool timerOn = false;
 	/// <summary>
-	/// Counted in frames, not seconds: 30 * 60 = 1800 Update calls, 30 seconds at 60 frames per
-	/// second.
+	/// 30 * 60 = 1800 Update calls, 30 seconds at 60 frames per second.
 	/// </summary>
-	private int nbSeconds = 30 * 60;
+	private int nbFrames = 30 * 60;
 	private bool isUnlock = false;
 
 	public GameObject checkPlayer;
@@ -24,7 +23,7 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 	void Update () {
 		// When the countdown runs out, the checker starts watching the walls and green dialog 3 is
 		// shown. isUnlock makes this happen only once.
-		if (this.nbSeconds <= 0 && !this.isUnlock) {
+		if (this.nbFrames <= 0 && !this.isUnlock) {
 			this.isUnlock = true;
 			CheckPlayer checker = (CheckPlayer)this.checkPlayer.GetComponent("CheckPlayer");
 			checker.setTimerDown(true);
@@ -34,7 +33,7 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 		}
 
 		if (this.timerOn) {
-			this.nbSeconds--;
+			this.nbFrames--;
 		}
 	}
 
@@ -44,18 +43,18 @@ public class EnigmeSecondPlayer : MonoBehaviour {
 	/// </summary>
 	public void triggerDoor() {
 		if (this.timerOn) {
-			if(this.nbSeconds >= 0) {
+			if(this.nbFrames >= 0) {
 				this.timerOn = false;
 				this.anim.SetBool("startCredit", false);
 				this.credit.transform.position = new Vector3(this.credit.transform.position.x, -26, this.credit.transform.position.z);
 				DialogGestion dialog = (DialogGestion)this.GetComponent("DialogGestion");
 				dialog.setDialog(2);
-				this.nbSeconds = 30 * 60;
+				this.nbFrames = 30 * 60;
 			}
 		} else {
 			this.timerOn = true;
 			this.anim.SetBool("startCredit", true);
-			this.nbSeconds = 30 * 60;
+			this.nbFrames = 30 * 60;
 		}
 	}
 }

@@ -5,7 +5,7 @@ public class EnigmeSwitch : MonoBehaviour {
 	/// <summary>
 	/// 30 * 6 = 180 frames, about 3 seconds at 60 frames per second.
 	/// </summary>
-	private int nbSeconde = 30 * 6;
+	private int nbFrames = 30 * 6;
 	private bool timerOn = false;
 
 
@@ -18,21 +18,21 @@ public class EnigmeSwitch : MonoBehaviour {
 	void Update () {
 
 		if (this.timerOn) {
-			this.nbSeconde--;
-			Debug.Log("NbSeconde = "+this.nbSeconde);
+			this.nbFrames--;
+			Debug.Log("NbFrames = "+this.nbFrames);
 		}
 
 		// Once the count reaches zero, the timer stops and is refilled for the next attempt.
-		if (this.nbSeconde <= 0) {
+		if (this.nbFrames <= 0) {
 			this.timerOn = false;
-			this.nbSeconde = 30 *6;
+			this.nbFrames = 30 *6;
 		}
 
 		// While both switches are held, the timer is restarted every frame, so it only counts down
 		// after someone steps off.
 		if (this._nbSwitchPushed == 2) {
 			this.timerOn = true;
-			this.nbSeconde = 30 * 6;
+			this.nbFrames = 30 * 6;
 		}
 
 		// The door opens only if both switches are released while the timer is still running.
